@@ -12,8 +12,7 @@ using UnityEngine.UI;
 public static class Program
 {
 	const string Usage = "Commands: click NAME, drag NAME PIXELS, hover NAME, leave NAME, wait SECONDS";
-	static readonly Dictionary<GameObject, (Vector3 position, Vector3 localPosition, Vector3 scale, Vector3 rotation, float alpha)> start =
-		new Dictionary<GameObject, (Vector3, Vector3, Vector3, Vector3, float)>();
+	static readonly Dictionary<GameObject, string[]> start = new Dictionary<GameObject, string[]>();
 
 	public static void Main()
 	{
@@ -38,11 +37,25 @@ public static class Program
 		start.Clear();
 		foreach (GameObject made in Engine.sceneObjects)
 		{
-			start[made] = (made.transform.position, made.transform.localPosition, made.transform.localScale, made.transform.rotation.eulerAngles, Alpha(made));
+			start[made] = Placed(made);
 		}
 	}
 
-	static float Alpha(GameObject shown) => shown.GetComponent<SpriteRenderer>()?.color.a ?? 1;
+	/// <summary>
+	/// How the object stands: rotation, scale, position and a light's alpha.
+	/// </summary>
+	static string[] Placed(GameObject made)
+	{
+		Transform place = made.transform;
+		return new[]
+		{
+			"rotation " + Number(place.rotation.eulerAngles.z),
+			"scale " + Vector(place.localScale),
+			"position " + Vector(place.position),
+			"local position " + Vector(place.localPosition),
+			"alpha " + Number(made.GetComponent<SpriteRenderer>()?.color.a ?? 1),
+		};
+	}
 
 	/// <summary>
 	/// Runs one typed command; every command but wait is followed by one step.
@@ -72,10 +85,11 @@ public static class Program
 			Console.WriteLine("No object is named " + words[1]);
 			return;
 		}
+		Button button = target.GetComponent<Button>();
 		switch (command)
 		{
-			case "click" when target.GetComponent<Button>() != null:
-				Engine.Click(target.GetComponent<Button>());
+			case "click" when button != null:
+				Engine.Click(button);
 				break;
 			case "click":
 				Engine.SendMouse(target, "OnMouseDown");
@@ -109,7 +123,6 @@ public static class Program
 		foreach (GameObject made in Engine.sceneObjects)
 		{
 			List<string> parts = new List<string>();
-			Transform place = made.transform;
 			Sprite sprite = made.GetComponent<SpriteRenderer>()?.sprite;
 			string text = made.GetComponent<Text>()?.text;
 			if (sprite != null)
@@ -120,26 +133,7 @@ public static class Program
 			{
 				parts.Add("text \"" + text + "\"");
 			}
-			if (!place.rotation.eulerAngles.Equals(start[made].rotation))
-			{
-				parts.Add("rotation " + Number(place.rotation.eulerAngles.z));
-			}
-			if (!place.localScale.Equals(start[made].scale))
-			{
-				parts.Add("scale " + Vector(place.localScale));
-			}
-			if (!place.position.Equals(start[made].position))
-			{
-				parts.Add("position " + Vector(place.position));
-			}
-			if (!place.localPosition.Equals(start[made].localPosition))
-			{
-				parts.Add("local position " + Vector(place.localPosition));
-			}
-			if (Alpha(made) != start[made].alpha)
-			{
-				parts.Add("alpha " + Number(Alpha(made)));
-			}
+			parts.AddRange(Placed(made).Where((part, i) => part != start[made][i]));
 			if (parts.Count > 0)
 			{
 				shown += made.name + ": " + string.Join(", ", parts) + "\n";

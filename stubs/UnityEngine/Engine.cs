@@ -2,6 +2,7 @@
 // sends the scripts their messages, for the program that passes on the player's input to drive.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -52,7 +53,10 @@ namespace UnityEngine
 		public static void SendMouse(GameObject target, string message)
 		{
 			StartScripts();
-			target.components.ForEach(component => Send(component as MonoBehaviour, message));
+			foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour>())
+			{
+				Send(script, message);
+			}
 		}
 
 		public static void Click(UI.Button button)
@@ -78,7 +82,7 @@ namespace UnityEngine
 		/// </summary>
 		private static void Send(MonoBehaviour script, string message)
 		{
-			MethodInfo method = script?.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+			MethodInfo method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
 			method?.Invoke(script, null);
 		}
 	}
