@@ -197,17 +197,16 @@ public class GameBoss : MonoBehaviour
 		ticksTilRandomEvent = Mathf.Clamp(ticksTilRandomEvent - 40,50,20000);
 		Debug.Log("Difficulty is now " + ticksTilRandomEvent);
 		diffIncrease.Play();
-		// Only 200 and 80 come up in that series, so only diff2 and diff4 appear.
 		if(ticksTilRandomEvent == 200){
 			warningStatus.GetComponent<SpriteRenderer>().sprite = diff2;
 		}
-		if(ticksTilRandomEvent == 140){
+		if(ticksTilRandomEvent == 120){
 			warningStatus.GetComponent<SpriteRenderer>().sprite = diff3;
 		}
 		if(ticksTilRandomEvent == 80){
 			warningStatus.GetComponent<SpriteRenderer>().sprite = diff4;
 		}
-		if(ticksTilRandomEvent == 40){
+		if(ticksTilRandomEvent == 50){
 			warningStatus.GetComponent<SpriteRenderer>().sprite = diff5;
 		}
 	}
@@ -225,9 +224,8 @@ public class GameBoss : MonoBehaviour
 		// Step of 0.005 per physics step; three 0.1 inputs give -0.4 and reach 0 from 0.5 in 250
 		// steps.
 		currentStabilization = Mathf.Clamp01(currentStabilization + autoDelta * 0.005f);
-		// The alarm covers only the low side; the Abs has no effect because the value is already
-		// in 0..1.
-		warningLights.GetComponent<WarningLightScriipt>().IsFlickering = Mathf.Abs(currentStabilization) < .3f;
+		// The alarm covers both sides: below 0.3 or above 0.7.
+		warningLights.GetComponent<WarningLightScriipt>().IsFlickering = Mathf.Abs(currentStabilization - .5f) > .2f;
 		// Shake grows with the cube of the distance from centre: 0.5 gives 0, 0 or 1 give 0.25.
 		float shake = Mathf.Pow(Mathf.Abs(1 - currentStabilization - .5f),3)*4 * .5f;
 		defCamera.transform.position = new Vector3(Random.value * shake,Random.value * shake,1);
@@ -282,8 +280,7 @@ public class GameBoss : MonoBehaviour
 		if(ticks > ticksTilRandomEvent){
 			Debug.Log("Random event");
 			randomChange.Play();
-			// Rounding random*4 gives 0 and 4 only half as often as 1 to 3, and 4 matches no case.
-			int rand = Mathf.RoundToInt(UnityEngine.Random.value*4);
+			int rand = UnityEngine.Random.Range(0,4);
 			switch(rand){
 				case 0:
 				turnPATGon();
@@ -298,7 +295,6 @@ public class GameBoss : MonoBehaviour
 				randomizeLEDs();
 				break;
 			}
-			// The counter resets even when no case ran.
 			ticks = 0;
 		}
 		diffTicks++;

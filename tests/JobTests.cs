@@ -41,7 +41,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void CoreFallsWithAllInputsLowAndTheRunEnds()
+	public void CoreFallsOrRisesWithTheInputsAndTheRunEndsAtEitherEnd()
 	{
 		Engine.LoadScene("GameScene");
 		Program.Run("drag dingleBop1 -200");
@@ -51,17 +51,32 @@ public class JobTests
 		float needle = Rotation("CoregaugeNeedle");
 		Steps(50);
 		Assert.InRange(Rotation("CoregaugeNeedle"), needle + 10, 135);
+		PlayToTheEndWithTheAlarmOnlyNearEitherEnd();
+		Engine.Step();
+		Assert.Equal("00:04 ", Script<Text>("ScoreText").text);
+
+		// With the dials low and a battery discharging, this seed's core rises to the top.
+		Random.InitState(47);
+		Engine.LoadScene("GameScene");
+		Program.Run("drag dingleBop1 200");
+		Program.Run("drag dingleBop2 200");
+		Program.Run("drag dingleBop3 200");
+		Program.Run("wait 10");
+		Program.Run("click batteryToggleA");
+		PlayToTheEndWithTheAlarmOnlyNearEitherEnd();
+	}
+
+	static void PlayToTheEndWithTheAlarmOnlyNearEitherEnd()
+	{
 		int steps = 0;
-		while (Engine.sceneName == "GameScene" && steps++ < 300)
+		while (Engine.sceneName == "GameScene" && steps++ < 1000)
 		{
-			bool low = Script<CoreGauge>("Coregauge").Value < 30;
-			Assert.Equal(low, Script<SpriteRenderer>("warningLights").color.a > .1f);
-			Assert.Equal(low, Script<AudioSource>("alarm").isPlaying);
+			bool nearAnEnd = System.Math.Abs(Script<CoreGauge>("Coregauge").Value - 50) > 20;
+			Assert.Equal(nearAnEnd, Script<SpriteRenderer>("warningLights").color.a > .1f);
+			Assert.Equal(nearAnEnd, Script<AudioSource>("alarm").isPlaying);
 			Engine.Step();
 		}
 		Assert.Equal("GameOver", Engine.sceneName);
-		Engine.Step();
-		Assert.Equal("00:04 ", Script<Text>("ScoreText").text);
 	}
 
 	[Fact]
@@ -165,6 +180,26 @@ public class JobTests
 		Engine.Step();
 		Assert.True(Script<AudioSource>("diffIncrease").isPlaying);
 		Assert.Equal("diff2", Sprite("warningStatus"));
+
+		// Kept going by answering the vent light and the sequencer, the run shows each sprite.
+		var shown = new System.Collections.Generic.List<string> { "diff1", "diff2" };
+		for (int steps = 0; steps < 3300 && Engine.sceneName == "GameScene"; steps++)
+		{
+			if (Script<ButtonScript>("ledVent").IsOn)
+			{
+				Program.Run("click ventButton");
+			}
+			foreach (int i in Enumerable.Range(1, 4).Where(i => Script<ButtonScript>("ledIn" + i).IsOn != Script<ButtonScript>("ledOut" + i).IsOn))
+			{
+				Program.Run("click toggle" + i);
+			}
+			Engine.Step();
+			if (Sprite("warningStatus") != shown.Last())
+			{
+				shown.Add(Sprite("warningStatus"));
+			}
+		}
+		Assert.Equal(new[] { "diff1", "diff2", "diff3", "diff4", "diff5" }, shown);
 	}
 
 	[Fact]

@@ -80,6 +80,8 @@ namespace UnityEngine
 
 		public static float value => (float)generator.NextDouble();
 
+		public static int Range(int minInclusive, int maxExclusive) => generator.Next(minInclusive, maxExclusive);
+
 		public static void InitState(int seed) => generator = new System.Random(seed);
 	}
 }
