@@ -13,7 +13,7 @@ public class BatteryIndicatorScript : MonoBehaviour
 	public Sprite ChargeSprite;
 	public Sprite DischargeSprite;
 	public Sprite WaitingSprite;
-	private int tempTicks = 0;
+	private int ticks = 0;
 	private float chargeWait = 0f;
 	private new SpriteRenderer renderer;
     // Start is called before the first frame update
@@ -75,11 +75,11 @@ public class BatteryIndicatorScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-		tempTicks++;
+		ticks++;
 		// The rate applies only every 11th frame and uses that frame's deltaTime, so the real fill
 		// speed depends on frame rate.
-		if(tempTicks > 10){
-			tempTicks = 0;
+		if(ticks > 10){
+			ticks = 0;
 			if(currentState == 1){ //discharging
 				setValue(value - 20 * Time.deltaTime);
 			} else if(currentState == 0){ //charging

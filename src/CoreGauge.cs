@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class CoreGauge : MonoBehaviour
 {
-	private GameObject needleSpriteRenderer;
+	private GameObject needle;
 
     // Start is called before the first frame update
     void Start()
     {
-        needleSpriteRenderer = gameObject.transform.GetChild(1).gameObject;
+        needle = gameObject.transform.GetChild(1).gameObject;
 		Value = 50f;
     }
 
@@ -21,7 +21,7 @@ public class CoreGauge : MonoBehaviour
 
 	private void updateUI(){
 		// Sweeps 270 degrees: 0 gives 135, 50 gives 0, 100 gives -135.
-		needleSpriteRenderer.transform.rotation = Quaternion.Euler(0,0,135-Value/100 * 270);
+		needle.transform.rotation = Quaternion.Euler(0,0,135-Value/100 * 270);
 	}
 
     // Update is called once per frame

@@ -33,7 +33,7 @@ public class GameBoss : MonoBehaviour
 	public GameObject Coregauge;
 	public GameObject TimeEnduredMin;
 	public GameObject TimeEnduredSec;
-	private LNodeInvert batStatus;
+	private LNodeInvert gateStatus;
 	//led sequencer
 	public GameObject ledIn1;
 	public GameObject ledIn2;
@@ -109,19 +109,19 @@ public class GameBoss : MonoBehaviour
 		stabilityOutput.AddNode(dinglebopGate);
 
 		//battery chain thing
-		batStatus = new LNodeInvert(new LLEDStatus(ledBattery.GetComponentInChildren<ButtonScript>()));
+		gateStatus = new LNodeInvert(new LLEDStatus(ledBattery.GetComponentInChildren<ButtonScript>()));
 		// Battery light on means no charge and gives 0.1; off gives 0.5, neutral.
 		LNodeGate batteryGate = new LNodeGate(
-				batStatus,
+				gateStatus,
 				new LNodeConstant(.5f),
 				new LNodeConstant(0.1f));
 		stabilityOutput.AddNode(batteryGate);
 
 		//compensator chain thing
-		batStatus = new LNodeInvert(new LLEDStatus(compensatorInactive.GetComponentInChildren<ButtonScript>()));
+		gateStatus = new LNodeInvert(new LLEDStatus(compensatorInactive.GetComponentInChildren<ButtonScript>()));
 		// Inactive compensator light gives 0.1; a matched sequence gives neutral 0.5.
 		LNodeGate compGate = new LNodeGate(
-				batStatus,
+				gateStatus,
 				new LNodeConstant(.5f),
 				new LNodeConstant(0.1f));
 		stabilityOutput.AddNode(compGate);
@@ -138,9 +138,9 @@ public class GameBoss : MonoBehaviour
 	}
 
 	private void updateTimeCounter(float time){
-		System.TimeSpan temp = System.TimeSpan.FromSeconds(time);
-		TimeEnduredMin.GetComponent<Text>().text = string.Format("{0:D2}",temp.Minutes);
-		TimeEnduredSec.GetComponent<Text>().text = string.Format("{0:D2}",temp.Seconds);
+		System.TimeSpan elapsed = System.TimeSpan.FromSeconds(time);
+		TimeEnduredMin.GetComponent<Text>().text = string.Format("{0:D2}",elapsed.Minutes);
+		TimeEnduredSec.GetComponent<Text>().text = string.Format("{0:D2}",elapsed.Seconds);
 	}
 
 	public void randomizeLEDs(){
@@ -352,23 +352,23 @@ public class LNodeSummation : LNode{
 	/// </summary>
 	public override float getOutput()
 	{
-		float temp = 0;
+		float sum = 0;
 		float divider = 0;
         for(int i = 0; i < inputs.Count; i++){
-			temp = temp + inputs[i].getOutput() * weights[i];
+			sum = sum + inputs[i].getOutput() * weights[i];
 			divider = divider + weights[i];
 		}
-		temp = temp / divider; //for not resulting in over values
+		sum = sum / divider; //for not resulting in over values
 		
-		return Mathf.Clamp01(temp);
+		return Mathf.Clamp01(sum);
 	}
 }
 
 //extracts values from dingleboop
 public class LNodeDingleBopExtract : LNode{
 	private DingleBopScript dinglebop;
-	public LNodeDingleBopExtract(DingleBopScript ding){
-		dinglebop = ding;
+	public LNodeDingleBopExtract(DingleBopScript dinglebop){
+		this.dinglebop = dinglebop;
 	}
 	public override float getOutput()
 	{

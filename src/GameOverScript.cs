@@ -13,7 +13,7 @@ public class GameOverScript : MonoBehaviour
     {
 		// Reads the score saved by GameBoss before it loaded this scene; minutes wrap past an
 		// hour.
-		System.TimeSpan temp = System.TimeSpan.FromSeconds(PlayerPrefs.GetFloat("score"));
-		ScoreText.GetComponent<Text>().text = string.Format("{0:D2}:{1:D2} ",temp.Minutes,temp.Seconds);
+		System.TimeSpan score = System.TimeSpan.FromSeconds(PlayerPrefs.GetFloat("score"));
+		ScoreText.GetComponent<Text>().text = string.Format("{0:D2}:{1:D2} ",score.Minutes,score.Seconds);
     }
 }

@@ -44,9 +44,9 @@ public class GenericTestButtonScript : MonoBehaviour
     /// Reading clears the flag, so only one caller sees each change.
     /// </summary>
     public bool stateChanged(){
-        bool returnTemp = stateHasChanged;
+        bool changed = stateHasChanged;
         stateHasChanged = false;
-        return returnTemp;
+        return changed;
     }
 
 	void OnMouseDown(){
