@@ -52,7 +52,7 @@ public class DialScript : MonoBehaviour
 	}
 
 	public void setValue(float newValue){
-		value = Mathf.Clamp(newValue,0,100);
+		value = Mathf.Clamp(newValue,0,maxValue);
 		transform.rotation = Quaternion.Euler(0,0,45+value/maxValue * 270);
 		// The sibling at index 1 shrinks from full width at 0 to none at 100.
 		transform.parent.GetChild(1).transform.localScale = new Vector3(1-value/maxValue,1,1);

@@ -280,8 +280,7 @@ public class GameBoss : MonoBehaviour
 		if(ticks > ticksTilRandomEvent){
 			Debug.Log("Random event");
 			randomChange.Play();
-			int rand = UnityEngine.Random.Range(0,4);
-			switch(rand){
+			switch(UnityEngine.Random.Range(0,4)){
 				case 0:
 				turnPATGon();
 				break;
